@@ -19,6 +19,7 @@ public partial class EndLevel : NetworkBehaviour {
     public int players;
     public string nextLevel;
     public GUISkin skin;
+    Color startCol;
     bool loading;
 
     void Start()

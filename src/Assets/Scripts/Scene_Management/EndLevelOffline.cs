@@ -11,6 +11,7 @@ public partial class EndLevelOffline : MonoBehaviour {
     public int numberOfEnemies;
     public int nextLevel;
     public GUISkin skin;
+    Color startCol;
 
     void Start()
     {
