@@ -77,18 +77,16 @@ public static class Time
 
 public static class Engine
 {
-    // Moves the clock on, resumes the coroutines that are due, then loads the scene asked for in this frame.
+    // Moves the clock on, resumes the coroutines that were due as the frame began, then loads the scene asked for in it.
     public static void Frame(float seconds)
     {
         Time.deltaTime = seconds;
         Time.timeSinceLevelLoad += seconds;
-        foreach (var behaviour in Object.FindObjectsOfType<MonoBehaviour>())
+        var due = Object.FindObjectsOfType<MonoBehaviour>().SelectMany(b => b.routines.Where(r => r.Value <= Time.timeSinceLevelLoad).Select(r => (b, r.Key))).ToArray();
+        foreach (var (behaviour, routine) in due)
         {
-            foreach (var routine in behaviour.routines.Where(r => r.Value <= Time.timeSinceLevelLoad).ToArray())
-            {
-                if (behaviour)
-                    behaviour.StartCoroutine(routine.Key);
-            }
+            if (behaviour)
+                behaviour.StartCoroutine(routine);
         }
         if (SceneManager.next != null)
         {
