@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
 
-public partial class EndLevel : NetworkBehaviour {
+public class EndLevel : NetworkBehaviour {
 
     [SyncVar]
     public bool beatenLevel;

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
 
-public partial class EndLevelOffline : MonoBehaviour {
+public class EndLevelOffline : MonoBehaviour {
 
     public bool beatenLevel;
     public float time;
