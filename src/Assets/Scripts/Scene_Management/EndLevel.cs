@@ -81,8 +81,7 @@ public class EndLevel : NetworkBehaviour {
             GUI.Label(new Rect(Screen.width / 3.5f + (Screen.width / 4) * 1.2f, (Screen.height / 3) + (Screen.width / 4 / 4.737f * 1.2f) * 2, Screen.width / 4, Screen.width / 4 / 4.737f), string.Empty + deaths);
 
             string grade = "A";
-            int enemyGradeTotal = 2;
-            enemyGradeTotal = enemyGradeTotal + players;
+            int enemyGradeTotal = 2 + players;
 
             if (kills - deaths < 2)
             {
